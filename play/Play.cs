@@ -36,10 +36,7 @@ public static class Play {
 
         if(words[0] == "menu"){
             Application.LoadLevel("Choose Level");
-        }else if(words[0] != "hit" && words[0] != "eat"){
-            // A button's OnClick.
-            foreach(GameObject g in Application.scene.ToArray()) g.SendMessage(words[0]);
-        }else{
+        }else if(words[0] == "hit" || words[0] == "eat"){
             // As Unity does: a collision while the bird's collider is solid, else a trigger.
             GameObject other = new GameObject(words[1]){ tag = words[1] };
             other.transform.position = bird.transform.position;
@@ -47,6 +44,9 @@ public static class Play {
             bool trigger = words[0] == "eat" || bird.GetComponent<CircleCollider2D>().isTrigger;
             bird.gameObject.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D",
                 trigger ? other.AddComponent<Collider2D>() : new Collision2D{ transform = other.transform, contacts = contacts });
+        }else if(frames == 0){
+            // A button's OnClick.
+            foreach(GameObject g in Application.scene.ToArray()) g.SendMessage(words[0]);
         }
     }
 
